@@ -99,7 +99,7 @@ namespace UnityEngine
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
-			Routine started = new Routine(owner, routine, methodName, frame);
+			Routine started = new Routine { owner = owner, routine = routine, methodName = methodName, frame = frame };
 			if (Advance(started))
 			{
 				routines.Add(started);
@@ -207,8 +207,12 @@ namespace UnityEngine
 		}
 	}
 
-	record Routine(MonoBehaviour owner, IEnumerator routine, string methodName, int frame)
+	class Routine
 	{
+		public MonoBehaviour owner;
+		public IEnumerator routine;
+		public string methodName;
+		public int frame;
 		public float waitUntil;
 	}
 

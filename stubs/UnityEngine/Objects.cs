@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-#pragma warning disable CS0660, CS0661 // == is overridden for destroyed objects alone; Equals stays by reference.
+#pragma warning disable CS0660, CS0661 // == as in Unity; Equals by reference.
 	public class Object
 	{
 		public string name;
