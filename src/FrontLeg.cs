@@ -21,7 +21,7 @@ public class FrontLeg : MonoBehaviour
 		rb2D = gameObject.GetComponent<Rigidbody2D>();
 	}
 	
-	void Update () 
+	void FixedUpdate () 
 	{
 		if(GotSignal() )
 		{

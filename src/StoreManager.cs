@@ -47,8 +47,7 @@ public class StoreManager : MonoBehaviour
 
 	public void EnableStore()
 	{
-		// Set even if the store is already open; nothing here clears it, so later closes skip the
-		// ads and menu restore.
+		// Set even if the store is already open; closing the store clears it.
 		fromTimerPopup = true;
 		if(store.activeSelf)
 		{
@@ -70,6 +69,7 @@ public class StoreManager : MonoBehaviour
 				mainMenu.SetActive(true);
 			}
 		}
+		fromTimerPopup = false;
 		store.SetActive(false);
 	}
 

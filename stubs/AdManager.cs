@@ -7,9 +7,7 @@ public class AdManager
 
 	public void ShowAds() => Debug.Log("AdManager: interstitial ad shown");
 
-	/// <summary>
-	/// The stand-in's rewarded video is watched at once, and the caller is told so.
-	/// </summary>
+	// The stand-in's rewarded video is watched at once, and the caller is told so.
 	public void SeeVideoForMoreTime(GameObject caller)
 	{
 		Debug.Log("AdManager: rewarded video watched");

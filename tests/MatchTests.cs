@@ -179,6 +179,9 @@ public class MatchTests
 		// Closing the store shows an ad, but not when the clock opened it.
 		Find("StoreManager").SendMessage("DisableStoreManager");
 		Assert.Equal(extended, console.ToString().Contains("interstitial"));
+		Find("StoreManager").SendMessage("EnableStoreManager", Find("Menu"));
+		Find("StoreManager").SendMessage("DisableStoreManager");
+		Assert.True(Showing("Menu"));
 	}
 
 	static void Press(int mode, bool left, bool pressed)

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's built-in components: physics 2D, sprites, animator, camera, audio and UI,
-// with only the members that the game's scripts and the example call.
+// Stand-in for the Unity engine's built-in components: physics 2D, sprites, animator, camera, audio and UI.
 using System;
 
 namespace UnityEngine

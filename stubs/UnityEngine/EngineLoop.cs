@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static readonly object Missing = new object();
 		static int frame;
 
-		// One frame of the given length in real seconds: Awake, Start, Update, coroutines, then physics.
+		// One frame of the given length in real seconds: Awake, Start, FixedUpdate, Update, coroutines, then physics.
 		public static void Step(float frameTime)
 		{
 			frame++;
@@ -35,6 +35,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour behaviour in Running().Where(b => b.started && b.enabled))
 			{
+				Call(behaviour, "FixedUpdate");
 				Call(behaviour, "Update");
 			}
 			foreach (Routine routine in routines.ToList())

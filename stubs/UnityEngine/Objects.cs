@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: Object, GameObject, Component, Behaviour, MonoBehaviour and Transform,
-// with only the members that the game's scripts and the example call.
+// Stand-in for the Unity engine: Object, GameObject, Component, Behaviour, MonoBehaviour and Transform.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
