@@ -42,8 +42,8 @@ public class TimerGameController : MonoBehaviour
 		int seconds = Mathf.FloorToInt (totalTime - minute * 60);
 
 		hourText.text = minute.ToString ();
-		minTensText.text = ((int)seconds/10).ToString ();
-		minUnitsText.text = ((int)seconds - ( ((int)seconds/10) * 10 ) ).ToString ();
+		minTensText.text = (seconds/10).ToString ();
+		minUnitsText.text = (seconds - ( (seconds/10) * 10 ) ).ToString ();
 	}
 
 	public void OnCloseTimeOverPopUp()
