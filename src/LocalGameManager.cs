@@ -82,7 +82,7 @@ public class LocalGameManager : MonoBehaviour
 		StartCoroutine(ActiveAllSounds());
 	}
 
-	Vector3 gameObjectPosition;
+	Vector3 ballPosition;
 	void Update()
 	{
 		if(game)
@@ -118,11 +118,11 @@ public class LocalGameManager : MonoBehaviour
 	/// </summary>
 	void CheckIfGameOver()
 	{
-		gameObjectPosition = footBall.transform.position;
+		ballPosition = footBall.transform.position;
 		///left player scored a goal
-		if(gameObjectPosition.x > groundLimit)
+		if(ballPosition.x > groundLimit)
 		{
-			if(gameObjectPosition.y<poalHeight)
+			if(ballPosition.y<poalHeight)
 			{//left->true || winner->true
 
 				SoundManager.instance.PlaySound(3);
@@ -179,9 +179,9 @@ public class LocalGameManager : MonoBehaviour
 			}
 		}
 		///Right player scored a goal
-		else if(gameObjectPosition.x < -groundLimit)
+		else if(ballPosition.x < -groundLimit)
 		{
-			if(gameObjectPosition.y<poalHeight)
+			if(ballPosition.y<poalHeight)
 			{//right->true || winner->false
 
 
