@@ -18,7 +18,7 @@ public class BackLeg : MonoBehaviour
 			headForce.EnableHeadForce();
 			if(GotSignal())
 			{
-				(gameObject.transform.parent).gameObject.GetComponent<Rigidbody2D>().velocity = gameObject.transform.up * pushForce;
+				gameObject.transform.parent.gameObject.GetComponent<Rigidbody2D>().velocity = gameObject.transform.up * pushForce;
 			}
 		}
 	}

@@ -15,7 +15,7 @@ public class LeftPlayer_BackLeg : MonoBehaviour
 		// One jump per press: jumpable stays false until the input is released.
 		if(coll.gameObject.CompareTag("Ground")&& jumpable && GotSignal())
 		{
-			(gameObject.transform.parent).gameObject.GetComponent<Rigidbody2D>().velocity = (2* gameObject.transform.up + new Vector3(0,1,0) )*jumpForce;
+			gameObject.transform.parent.gameObject.GetComponent<Rigidbody2D>().velocity = (2* gameObject.transform.up + new Vector3(0,1,0) )*jumpForce;
 			jumpable = false;
 		}
 	}
